@@ -170,8 +170,8 @@ namespace CopyLayer
 			Mat mat2 = this.LPCMatrix(1, num, num2);
 			List<Matrix> list = new List<Matrix>();
 			List<Matrix> list2 = new List<Matrix>();
-			Matrix[] array = this.ComputePositions(0.0).ToArray();
-			Matrix[] array2 = this.ComputePositions(num2).ToArray();
+			Matrix[] array = this.ToPositions(this.ComputePositions(0.0));
+			Matrix[] array2 = this.ToPositions(this.ComputePositions(num2));
 			// Positions 0 and 3 take the inverse matrices and 1 and 2 the forward ones. Positions
 			// 0 and 1 use side 0, and 2 and 3 use side 1.
 			list.Add(Generic.Multiply(array[0], mat.Inverse()));
@@ -228,7 +228,7 @@ namespace CopyLayer
 		private void DeviationButton_Click(object o, EventArgs s)
 		{
 			List<Matrix> list = this.tif.ToList();
-			Matrix[] array = this.referencePoints.ToArray();
+			Matrix[] array = this.matrices.ToArray();
 			List<double> list2 = this.ComputePositions(12.19);
 			int num = 0;
 			List<Matrix> list3 = new List<Matrix>();
@@ -373,6 +373,45 @@ namespace CopyLayer
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
+		private void RefreshData()
+		{
+			this.tif = this.gencom.GetTif();
+			this.matrices = this.tif.ToList();
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		private void CopyLayer_Load(object o, EventArgs s)
+		{
+			this.RefreshData();
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		private void ReloadJob(object o, EventArgs s)
+		{
+			this.RefreshData();
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		private Mat LPCMatrix(int side, int length, double cut)
+		{
+			// Scales y by (length − cut) / length about y = 0 for side 0 and y = length for side 1.
+			double factor = (length - cut) / length;
+			double anchor = side == 0 ? 0.0 : (double)length;
+			return new Mat { new Matrix(new double[] { 1.0, 0.0, 0.0, 0.0, factor, 0.0, 0.0, anchor * (1.0 - factor), 1.0 }) };
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		private Matrix[] ToPositions(List<double> values)
+		{
+			Matrix[] positions = new Matrix[values.Count / 2];
+			for (int i = 0; i < positions.Length; i++)
+			{
+				positions[i] = new Matrix(2, new double[] { values[2 * i], values[2 * i + 1] });
+			}
+			return positions;
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
 		private List<double> ComputePositions(double o)
 		{
 			// Both point lists are {0, o, −6, 6}, because num and num3 stay at 0.
@@ -442,11 +481,13 @@ namespace CopyLayer
 			base.ResumeLayout(false);
 		}
 
-		private global::XdCAM.Gencom gencom;
+		private global::XdCAM.Gencom gencom = new global::XdCAM.Gencom();
 
 		private bool isReady;
 
 		private List<Matrix> matrices;
+
+		private Mat tif;
 
 		private global::System.ComponentModel.IContainer components;
 
@@ -496,7 +537,7 @@ namespace CopyLayer
 
 		private global::System.Windows.Forms.ListBox listNeedle;
 
-		private global::System.Windows.Forms.Panel panelCanvas;
+		private LayoutCanvas panelCanvas;
 
 		private global::System.Windows.Forms.Button button1;
 

@@ -44,7 +44,7 @@ namespace CopyLayer
 			// case-sensitive.
 			if (!this.jobNames.Contains(this.textJobName.Text))
 			{
-				Directory.CreateDirectory("一度\\" + this.textJobName.Text);
+				Directory.CreateDirectory("一度/" + this.textJobName.Text);
 				this.jobNames.Add(this.textJobName.Text);
 				// Clearing DataSource first makes the ListBox rebind. Assigning the same list
 				// instance again would not refresh it.
@@ -100,7 +100,7 @@ namespace CopyLayer
 			this.ResumeLayout(false);
 		}
 
-		private XdCAM.Gencom gencom;
+		private XdCAM.Gencom gencom = new XdCAM.Gencom();
 
 		private List<string> jobNames = new List<string>();
 
