@@ -58,7 +58,9 @@ namespace CopyLayer.Tests
 				form.Dispose();
 			}
 			Console.SetOut(this.console);
+			string scratch = Environment.CurrentDirectory;
 			Environment.CurrentDirectory = this.folder;
+			Directory.Delete(scratch, true);
 		}
 	}
 
