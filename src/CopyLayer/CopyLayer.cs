@@ -57,9 +57,13 @@ namespace CopyLayer
 			Mat lAct = this.tif;
 			Mat exz = this.tif;
 			
-			// This is parsed even when no short-edge option is set, so an empty or non-numeric box
-			// throws a FormatException before paging.
-			int SanZH = Convert.ToInt32(this.textShortEdgeLength.Text);
+			// Only the reflect options read the short-edge boxes.
+			if ((bms || tag) && (this.textShortEdgeLength.Text == "" || this.textShortEdgeCut.Text == ""))
+			{
+				MessageBox.Show("请先输入数值后重试");
+				return;
+			}
+			int SanZH = (bms || tag) ? Convert.ToInt32(this.textShortEdgeLength.Text) : 0;
 			if (bms)
 			{
 				double mH = Convert.ToDouble(this.textShortEdgeCut.Text);
@@ -107,13 +111,13 @@ namespace CopyLayer
 		private void ReadSizeButton_Click(object o, EventArgs s)
 		{
 			DataTable dataTable = this.gencom.jhoodFrames();
-			if (dataTable == null || dataTable.Rows.Count == 0)
+			if (dataTable == null || dataTable.Rows.Count < 2)
 			{
 				MessageBox.Show("请先读取长度后重试");
 				return;
 			}
-			// Rows 0 and 1 are both read, so the table needs at least two frames. The check above
-			// only rejects an empty table.
+			// Rows 0 and 1 are both read, so the check above rejects a table of fewer than two
+			// frames.
 			this.labelFirstSizeX.Text = Convert.ToDouble(dataTable.Rows[0]["Origin_Size_X_00"]).ToString("f3");
 			this.labelFirstSizeY.Text = Convert.ToDouble(dataTable.Rows[0]["Origin_Size_Y_00"]).ToString("f3");
 			this.labelSecondSizeX.Text = Convert.ToDouble(dataTable.Rows[1]["Origin_Size_X_00"]).ToString("f3");
@@ -234,7 +238,7 @@ namespace CopyLayer
 			List<Matrix> list3 = new List<Matrix>();
 			foreach (Matrix matrix in list)
 			{
-				if (num == 3)
+				if (num == 6)
 				{
 					list3.Add(matrix - array[1]);
 				}
@@ -272,9 +276,13 @@ namespace CopyLayer
 				MessageBox.Show("请输入分栏宽度后重试");
 				return;
 			}
-			// The offset box is parsed before any check, so leaving it empty throws.
+			if (this.textOffset.Text == "")
+			{
+				MessageBox.Show("请输入偏移后重试");
+				return;
+			}
 			int num = Convert.ToInt32(this.textOffset.Text);
-			if (this.comboMode.SelectedIndex == 0 && this.comboType.SelectedIndex <= 2 && this.textMaterialHeight.Text == "")
+			if (this.comboType.SelectedIndex <= 2 && this.textMaterialHeight.Text == "")
 			{
 				MessageBox.Show("请输入料高后重试");
 				return;

@@ -47,6 +47,12 @@ namespace CopyLayer.Tests
 			HostTest.Click(this.form, "button3");
 			string[] labels = { "labelFirstSizeX", "labelFirstSizeY", "labelSecondSizeX", "labelSecondSizeY" };
 			Assert.Equal(new string[] { "120.500", "80.250", "60.000", "40.125" }, labels.Select(name => HostTest.Field<Label>(this.form, name).Text));
+			HostTest.LoadJob("frame 1 2");
+			using (Modals modals = new Modals())
+			{
+				HostTest.Click(this.form, "button3");
+				Assert.Equal(new string[] { "请先读取长度后重试" }, modals.Texts);
+			}
 		}
 
 		[Fact]
@@ -54,6 +60,7 @@ namespace CopyLayer.Tests
 		{
 			using (Modals modals = new Modals(dialog => HostTest.LoadJob("point 1 2", "point 3 4")))
 			{
+				this.Type("textShortEdgeLength", "");
 				HostTest.Click(this.form, "button1");
 				Assert.Equal(new string[] { "新建任务" }, modals.Texts);
 				Assert.Equal(4, this.Lines().Length);
@@ -67,12 +74,15 @@ namespace CopyLayer.Tests
 		[Fact]
 		public void ApplyCorrectsTheShortEdgesAndPagesColourSteel()
 		{
-			using (new Modals())
+			using (Modals modals = new Modals())
 			{
 				HostTest.Click(this.form, "button3");
+				this.Type("textShortEdgeLength", "");
+				this.Tick("checkReflectFirst", true);
+				HostTest.Click(this.form, "button1");
+				Assert.Equal(new string[] { "请先输入数值后重试" }, modals.Texts);
 				this.Type("textShortEdgeLength", "20");
 				this.Type("textShortEdgeCut", "1.5");
-				this.Tick("checkReflectFirst", true);
 				HostTest.Click(this.form, "button1");
 				this.Tick("checkReflectFirst", false);
 				this.Tick("checkReflectSecond", true);
@@ -104,7 +114,7 @@ namespace CopyLayer.Tests
 			using (Modals modals = new Modals())
 			{
 				HostTest.Click(this.form, "button6");
-				Assert.Equal(new string[] { "30.961" }, modals.Texts);
+				Assert.Equal(new string[] { "31.872" }, modals.Texts);
 			}
 		}
 
@@ -208,7 +218,9 @@ namespace CopyLayer.Tests
 				HostTest.Click(this.form, "button7");
 				this.Type("textColumnWidth", "50");
 				HostTest.Click(this.form, "button7");
-				Assert.Equal(new string[] { "短边裁切贴反射只能勾选以下一项", "请读取当前任务尺寸标注点位后重试", "请先读取长度后重试", "请读取长边却别，再进行短边裁切操作", "请先输入数值后重试", "短边裁切为0不进行此操作", "请选择分针编号后重试", "请输入分栏宽度后重试", "请输入料高后重试" }, modals.Texts);
+				HostTest.Field<ComboBox>(this.form, "comboMode").SelectedIndex = 1;
+				HostTest.Click(this.form, "button7");
+				Assert.Equal(new string[] { "短边裁切贴反射只能勾选以下一项", "请读取当前任务尺寸标注点位后重试", "请先读取长度后重试", "请读取长边却别，再进行短边裁切操作", "请先输入数值后重试", "短边裁切为0不进行此操作", "请选择分针编号后重试", "请输入分栏宽度后重试", "请输入料高后重试", "请输入料高后重试" }, modals.Texts);
 			}
 			Assert.False(File.Exists("CuQie.txt"));
 			Assert.Empty(this.Lines());
