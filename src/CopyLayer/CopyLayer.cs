@@ -26,18 +26,18 @@ namespace CopyLayer
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		private void ApplyButton_Click(object o,EventArgs s)
 		{
-			bool tag = this.checkReflectSecond.Checked;
-			bool bms = this.checkReflectFirst.Checked;
-			bool xzz = this.checkColorSteel.Checked;
+			bool reflectSecond = this.checkReflectSecond.Checked;
+			bool reflectFirst = this.checkReflectFirst.Checked;
+			bool colorSteel = this.checkColorSteel.Checked;
 			// Only one of the two reflect options may be set at a time. Colour steel can be
 			// combined with either.
-			if (tag && bms)
+			if (reflectSecond && reflectFirst)
 			{
 				MessageBox.Show("短边裁切贴反射只能勾选以下一项");
 				return;
 			}
 			
-			if (bms || xzz || tag)
+			if (reflectFirst || colorSteel || reflectSecond)
 			{
 				// Any short-edge or colour-steel option needs frame points read first, and exactly
 				// four of them. Plain paging skips both checks.
@@ -52,35 +52,35 @@ namespace CopyLayer
 				}
 			}
 			
-			// Both start as the same tif. Only lAct is reassigned to the products with the
-			// short-edge matrices, so exz stays the value read from tif.
-			Mat lAct = this.tif;
-			Mat exz = this.tif;
+			// Both start as the same tif. Only corrected takes the short-edge matrices, so original
+			// stays the value read from tif.
+			Mat corrected = this.tif;
+			Mat original = this.tif;
 			
 			// Only the reflect options read the short-edge boxes.
-			if ((bms || tag) && (this.textShortEdgeLength.Text == "" || this.textShortEdgeCut.Text == ""))
+			if ((reflectFirst || reflectSecond) && (this.textShortEdgeLength.Text == "" || this.textShortEdgeCut.Text == ""))
 			{
 				MessageBox.Show("请先输入数值后重试");
 				return;
 			}
-			int SanZH = (bms || tag) ? Convert.ToInt32(this.textShortEdgeLength.Text) : 0;
-			if (bms)
+			int shortEdgeLength = (reflectFirst || reflectSecond) ? Convert.ToInt32(this.textShortEdgeLength.Text) : 0;
+			if (reflectFirst)
 			{
-				double mH = Convert.ToDouble(this.textShortEdgeCut.Text);
+				double cut = Convert.ToDouble(this.textShortEdgeCut.Text);
 				// The first argument picks the side: 0 for the first reflect option, 1 for the
 				// second.
-				Mat di1 = this.LPCMatrix(0, SanZH, mH);
-				lAct = Generic.Multiply(lAct, di1);
+				Mat firstCorrection = this.LPCMatrix(0, shortEdgeLength, cut);
+				corrected = Generic.Multiply(corrected, firstCorrection);
 			}
-			if(tag){
-				double qqPJnt = Convert.ToDouble(this.textShortEdgeCut.Text);
-				Mat diS = this.LPCMatrix(1, SanZH, qqPJnt);
-				lAct = Generic.Multiply(lAct, diS);
+			if(reflectSecond){
+				double cut = Convert.ToDouble(this.textShortEdgeCut.Text);
+				Mat secondCorrection = this.LPCMatrix(1, shortEdgeLength, cut);
+				corrected = Generic.Multiply(corrected, secondCorrection);
 			}
-			if (xzz)
+			if (colorSteel)
 			{
 				// Here a return of 0 means failure. The job list opens only after paging succeeds.
-				if (this.gencom.LpcTrColorSteelServer(lAct, exz, true,false)==0) {
+				if (this.gencom.LpcTrColorSteelServer(corrected, original, true,false)==0) {
 					MessageBox.Show("一度已存在分页失败");
 					return;
 				}
@@ -88,7 +88,7 @@ namespace CopyLayer
 			else
 			{
 
-				if (this.gencom.LpcTrServer(lAct, exz,false)==0) {
+				if (this.gencom.LpcTrServer(corrected, original,false)==0) {
 					MessageBox.Show("一度已存在分页失败");
 					return;
 				}

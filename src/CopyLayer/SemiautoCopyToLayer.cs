@@ -17,7 +17,7 @@ namespace CopyLayer
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		private void PageButton_Click(object o, EventArgs s)
 		{
-			// The job is paged as it stands: the positions go in as both act and exz.
+			// The job is paged as it stands: the positions go in as both the corrected and the original.
 			Mat positions = this.gencom.GetTif();
 			if (this.gencom.LpcTrServer(positions, positions, true) == 0)
 			{

@@ -107,27 +107,27 @@ namespace XdCAM
 			return 0;
 		}
 
-		public int LpcTrServer(Mat act, Mat exz, bool flag)
+		public int LpcTrServer(Mat corrected, Mat original, bool flag)
 		{
-			return Gencom.Page("LpcTrServer", act, exz, flag.ToString());
+			return Gencom.Page("LpcTrServer", corrected, original, flag.ToString());
 		}
 
-		public int LpcTrColorSteelServer(Mat act, Mat exz, bool a, bool b)
+		public int LpcTrColorSteelServer(Mat corrected, Mat original, bool a, bool b)
 		{
-			return Gencom.Page("LpcTrColorSteelServer 彩钢", act, exz, a + " " + b);
+			return Gencom.Page("LpcTrColorSteelServer 彩钢", corrected, original, a + " " + b);
 		}
 
-		private static int Page(string kind, Mat act, Mat exz, string flags)
+		private static int Page(string kind, Mat corrected, Mat original, string flags)
 		{
-			if (act.Count != exz.Count || act.Count == 0)
+			if (corrected.Count != original.Count || corrected.Count == 0)
 			{
 				return 0;
 			}
-			for (int i = 0; i < act.Count; i++)
+			for (int i = 0; i < corrected.Count; i++)
 			{
-				Console.WriteLine(string.Format(CultureInfo.InvariantCulture, "{0} {1}: exz {2:f3} {3:f3} act {4:f3} {5:f3} {6}", kind, i, exz[i][6], exz[i][7], act[i][6], act[i][7], flags));
+				Console.WriteLine(string.Format(CultureInfo.InvariantCulture, "{0} {1}: original {2:f3} {3:f3} corrected {4:f3} {5:f3} {6}", kind, i, original[i][6], original[i][7], corrected[i][6], corrected[i][7], flags));
 			}
-			return act.Count;
+			return corrected.Count;
 		}
 
 		public int ControlService()

@@ -64,10 +64,10 @@ namespace CopyLayer.Tests
 				HostTest.Click(this.form, "button1");
 				Assert.Equal(new string[] { "新建任务" }, modals.Texts);
 				Assert.Equal(4, this.Lines().Length);
-				Assert.Equal("LpcTrServer 3: exz -10.000 -20.000 act -10.000 -20.000 False", this.Lines()[3]);
+				Assert.Equal("LpcTrServer 3: original -10.000 -20.000 corrected -10.000 -20.000 False", this.Lines()[3]);
 				this.Output.GetStringBuilder().Clear();
 				HostTest.Click(this.form, "button1");
-				Assert.Equal(new string[] { "LpcTrServer 0: exz 1.000 2.000 act 1.000 2.000 False", "LpcTrServer 1: exz 3.000 4.000 act 3.000 4.000 False" }, this.Lines());
+				Assert.Equal(new string[] { "LpcTrServer 0: original 1.000 2.000 corrected 1.000 2.000 False", "LpcTrServer 1: original 3.000 4.000 corrected 3.000 4.000 False" }, this.Lines());
 			}
 		}
 
@@ -92,9 +92,9 @@ namespace CopyLayer.Tests
 				HostTest.Click(this.form, "button1");
 			}
 			string[] lines = this.Lines();
-			Assert.Equal("LpcTrServer 2: exz 10.000 -20.000 act 10.000 -18.500 False", lines[2]);
-			Assert.Equal("LpcTrServer 2: exz 10.000 -20.000 act 10.000 -17.000 False", lines[6]);
-			Assert.Equal("LpcTrColorSteelServer 彩钢 2: exz 10.000 -20.000 act 10.000 -20.000 True False", lines[10]);
+			Assert.Equal("LpcTrServer 2: original 10.000 -20.000 corrected 10.000 -18.500 False", lines[2]);
+			Assert.Equal("LpcTrServer 2: original 10.000 -20.000 corrected 10.000 -17.000 False", lines[6]);
+			Assert.Equal("LpcTrColorSteelServer 彩钢 2: original 10.000 -20.000 corrected 10.000 -20.000 True False", lines[10]);
 		}
 
 		[Fact]
@@ -170,7 +170,7 @@ namespace CopyLayer.Tests
 			{
 				HostTest.Click(this.form, "button1");
 			}
-			Assert.Equal(new string[] { "LpcTrServer 0: exz 1.000 2.000 act 1.000 2.000 False" }, this.Lines());
+			Assert.Equal(new string[] { "LpcTrServer 0: original 1.000 2.000 corrected 1.000 2.000 False" }, this.Lines());
 		}
 
 		[Fact]
@@ -188,7 +188,7 @@ namespace CopyLayer.Tests
 			{
 				HostTest.Click(this.form, "button2");
 				Assert.False(open);
-				Assert.Equal("LpcTrServer 3: exz -10.000 -20.000 act -10.000 -20.000 True", this.Lines()[3]);
+				Assert.Equal("LpcTrServer 3: original -10.000 -20.000 corrected -10.000 -20.000 True", this.Lines()[3]);
 				HostTest.LoadJob("equipment 一号机");
 				HostTest.Click(this.form, "button2");
 				Assert.True(open);
