@@ -216,15 +216,15 @@ namespace CopyLayer
 					num4 = list4[i];
 				}
 				// Write adds no line breaks, so the whole report ends up on one line.
-				streamWriter.Write("{0}变化比例  {1}:{2}   ", list5[i], Convert.ToDouble(list3[i]).ToString("f3"), Convert.ToDouble(list4[i]).ToString("f3"));
+				streamWriter.Write("{0}变化比例  {1}:{2}   ", list5[i], list3[i].ToString("f3"), list4[i].ToString("f3"));
 			}
 			// The largest ratio is scaled by the short-edge length. For example, 101.5 × 20 gives
 			// 2030.000.
-			streamWriter.Write("短边最大变化值    {0}:{1}", Convert.ToDouble(num3 * num).ToString("f3"), Convert.ToDouble(num4 * num).ToString("f3"));
+			streamWriter.Write("短边最大变化值    {0}:{1}", (num3 * num).ToString("f3"), (num4 * num).ToString("f3"));
 			// The long-edge and short-edge values are twice elements 6 and 7 of the first two
 			// transformed positions, uncut.
-			streamWriter.Write("长边原始数据       {0}:{1}", Convert.ToDouble(list[0][6] * 2.0).ToString("f3"), Convert.ToDouble(list[0][7] * 2.0).ToString("f3"));
-			streamWriter.Write("短边原始数据       {0}:{1}", Convert.ToDouble(list[1][6] * 2.0).ToString("f3"), Convert.ToDouble(list[1][7] * 2.0).ToString("f3"));
+			streamWriter.Write("长边原始数据       {0}:{1}", (list[0][6] * 2.0).ToString("f3"), (list[0][7] * 2.0).ToString("f3"));
+			streamWriter.Write("短边原始数据       {0}:{1}", (list[1][6] * 2.0).ToString("f3"), (list[1][7] * 2.0).ToString("f3"));
 			streamWriter.Dispose();
 		}
 
@@ -259,7 +259,7 @@ namespace CopyLayer
 			}
 			// This is the root mean square of the four offsets. Squared lengths 4, 0, 0, 0 give
 			// √(4 / 4) = 1.000.
-			MessageBox.Show(Convert.ToDouble(Math.Pow(num2 / 4.0, 0.5)).ToString("f3"));
+			MessageBox.Show(Math.Pow(num2 / 4.0, 0.5).ToString("f3"));
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
@@ -420,18 +420,15 @@ namespace CopyLayer
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		private List<double> ComputePositions(double o)
+		private List<double> ComputePositions(double distance)
 		{
-			// Both point lists are {0, o, −6, 6}, because num and num3 stay at 0.
-			double num = 0.0;
-			double num2 = o;
-			double num3 = 0.0;
+			// Both point lists are {0, distance, −6, 6}.
 			List<double> list = new List<double>();
 			List<double> list2 = new List<double>();
-			list.Add(num3);
-			list2.Add(num + num3);
-			list.Add(num2 - num3);
-			list2.Add(num + num2 - num3);
+			list.Add(0.0);
+			list2.Add(0.0);
+			list.Add(distance);
+			list2.Add(distance);
 			list.Add(-6.0);
 			list2.Add(-6.0);
 			list.Add(6.0);
@@ -440,7 +437,7 @@ namespace CopyLayer
 			List<double> list4 = Lpc.Translate(list3, list2);
 			// Terms 2 and 4 are percentages of the second and third reference values, while terms
 			// 1 and 3 are absolute. Indices 4 and 5 are read, so both result lists need six
-			// entries. When o is 0, the division gives NaN or Infinity, the test fails, and list4
+			// entries. When distance is 0, the division gives NaN or Infinity, the test fails, and list4
 			// is always returned.
 			if (Math.Sqrt(Math.Pow(4.0 - list3[4], 2.0) + Math.Pow(0.0 - list4[4], 2.0)) + Math.Sqrt(Math.Pow(4.0 - list3[1], 2.0) + Math.Pow(list2[1] - list4[1], 2.0)) * 100.0 / list2[1] + Math.Sqrt(Math.Pow(4.0 - list3[5], 2.0) + Math.Pow(6.0 - list4[5], 2.0)) + Math.Sqrt(Math.Pow(4.0 - list3[2], 2.0) + Math.Pow(list2[2] - list4[2], 2.0)) * 100.0 / list2[2] < 0.5)
 			{
