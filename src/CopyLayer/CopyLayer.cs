@@ -295,18 +295,18 @@ namespace CopyLayer
 					double num3 = Convert.ToDouble(this.textMaterialHeight.Text);
 					// In mode 0 positions are computed at 10 + width − offset. For example, width
 					// 50 and offset 5 give 55. Height 20 gives marks {0, 110, 80, 60}.
-					this.panelCanvas.DrawMarks(this.ComputePositions(10.0 + (double)num2 + (double)(num * -1)), new double[]
+					this.panelCanvas.DrawMarks(this.ComputePositions(10.0 + num2 - num), new double[]
 					{
 						0.0,
 						num2 * 2 + 10,
-						(double)(num2 + 10) + num3,
+						num2 + 10 + num3,
 						num2 + 10
 					});
 					return;
 				}
 				// For types above 2, the marks sit 4 to either side of width + 10. Width 50 gives
 				// {0, 56, 60, 64}.
-				this.panelCanvas.DrawMarks(this.ComputePositions(10.0 + (double)num2 + (double)(num * -1)), new double[]
+				this.panelCanvas.DrawMarks(this.ComputePositions(10.0 + num2 - num), new double[]
 				{
 					0.0,
 					num2 + 10 - 4,
@@ -322,16 +322,16 @@ namespace CopyLayer
 					double num3 = Convert.ToDouble(this.textMaterialHeight.Text);
 					// Mode 1 doubles the width in the position argument. Width 50 and offset 5
 					// give 105.
-					this.panelCanvas.DrawMarks(this.ComputePositions(10.0 + (double)num2 * 2.0 + (double)(num * -1)), new double[]
+					this.panelCanvas.DrawMarks(this.ComputePositions(10.0 + num2 * 2.0 - num), new double[]
 					{
 						0.0,
-						(double)num2,
-						(double)num2 + 10.0 + num3,
+						num2,
+						num2 + 10.0 + num3,
 						num2 * 2 + 10
 					});
 					return;
 				}
-				this.panelCanvas.DrawMarks(this.ComputePositions(10.0 + (double)num2 * 2.0 + (double)(num * -1)), new double[]
+				this.panelCanvas.DrawMarks(this.ComputePositions(10.0 + num2 * 2.0 - num), new double[]
 				{
 					0.0,
 					num2 - 4,
@@ -404,7 +404,7 @@ namespace CopyLayer
 		{
 			// Scales y by (length − cut) / length about y = 0 for side 0 and y = length for side 1.
 			double factor = (length - cut) / length;
-			double anchor = side == 0 ? 0.0 : (double)length;
+			double anchor = side == 0 ? 0.0 : length;
 			return new Mat { new Matrix(new double[] { 1.0, 0.0, 0.0, 0.0, factor, 0.0, 0.0, anchor * (1.0 - factor), 1.0 }) };
 		}
 

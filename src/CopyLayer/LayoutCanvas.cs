@@ -38,10 +38,10 @@ namespace CopyLayer
 				return;
 			}
 			// Each mark is a vertical line, scaled so that the largest fits the width.
-			float scale = (float)(base.Width - 1) / (float)this.Marks.Max();
+			float scale = (base.Width - 1) / (float)this.Marks.Max();
 			foreach (double mark in this.Marks)
 			{
-				e.Graphics.DrawLine(Pens.Black, (float)mark * scale, 0f, (float)mark * scale, (float)base.Height);
+				e.Graphics.DrawLine(Pens.Black, (float)mark * scale, 0f, (float)mark * scale, base.Height);
 			}
 			// Each position is a small circle about the centre.
 			for (int i = 0; i + 1 < this.Positions.Count; i += 2)
