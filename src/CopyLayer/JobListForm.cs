@@ -21,17 +21,16 @@ namespace CopyLayer
 		{
 			// The equipment list is shown only when the 一度 folder is missing from the working
 			// directory. Otherwise the subfolder names replace it.
-			List<string> list = this.gencom.GetAllEquipment();
-			this.listJobs.DataSource = list;
+			List<string> equipment = this.gencom.GetAllEquipment();
+			this.listJobs.DataSource = equipment;
 			if (Directory.Exists("一度"))
 			{
 				DirectoryInfo directoryInfo = new DirectoryInfo("一度");
 				DirectoryInfo[] directories = directoryInfo.GetDirectories();
 				this.jobNames = new List<string>();
-				foreach (DirectoryInfo directoryInfo2 in directories)
+				foreach (DirectoryInfo directory in directories)
 				{
-					string name = directoryInfo2.Name;
-					this.jobNames.Add(name);
+					this.jobNames.Add(directory.Name);
 				}
 				this.listJobs.DataSource = this.jobNames;
 			}
